@@ -69,7 +69,16 @@ public class Character : MonoBehaviour
 
     private void PickUpGun()
     {
-
+        // Takes a gun lying free inside the player's box: not its own, and not an enemy's, which
+        // is the enemy's child. The gun it held stays where it was.
+        foreach (Gun free in FindObjectsOfType<Gun>())
+        {
+            if (free != gun && free.transform.parent == null && GetComponent<BoxCollider2D>().bounds.Contains(free.transform.position))
+            {
+                gun = free;
+                return;
+            }
+        }
     }
 
     public void TakeDamage(float damage)
