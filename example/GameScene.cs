@@ -25,7 +25,7 @@ public static class GameScene
         character.gun = Engine.Prefab(MakeGun(true));
 
         GameObject mainCamera = new GameObject { tag = "MainCamera" };
-        mainCamera.AddComponent<Camera>();
+        mainCamera.AddComponent<Camera>().orthographic = true;
         mainCamera.AddComponent<CameraFollow>();
 
         GameObject minimap = new GameObject { tag = "Minimap" };

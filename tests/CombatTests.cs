@@ -11,7 +11,7 @@ public class CombatTests
         Character player = Game.Player;
         player._invulnTime = 0;
         GameScene.Play("6 0 0 800 250 Mouse0");
-        Assert.Single(Object.FindObjectsOfType<Bullet>());
+        player.transform.position = Object.FindObjectsOfType<Bullet>().Single().transform.position + new Vector3(.5f, 0, 0);
         GameScene.Play("60 0 0 800 250");
         Assert.Empty(Object.FindObjectsOfType<Bullet>());
         Assert.Equal("Hp: 1000", player.hpText.text);

@@ -51,10 +51,12 @@ public class LevelTests
     [Fact]
     public void EnemiesSpawnWorthTenPointsOutOfPlayersSight()
     {
-        GameScene.Build(7);
-        float points = Game.Enemies.Sum(e => e.pointValue);
-        Assert.InRange(points, 10, 10 + 4 - 1);
-        Assert.All(Game.Enemies, e => Assert.True(Game.WallBetween(e.transform.position, Game.Player.transform.position)));
+        for (int seed = 1; seed <= 8; seed++)
+        {
+            GameScene.Build(seed);
+            Assert.InRange(Game.Enemies.Sum(e => e.pointValue), 10, 10 + 4 - 1);
+            Assert.All(Game.Enemies, e => Assert.True(Game.WallBetween(e.transform.position, Game.Player.transform.position)));
+        }
     }
 
     // An enemy that saw the player, and lost sight of it, walks the scanned graph around the walls
@@ -95,7 +97,8 @@ public class LevelTests
 
         HashSet<(int, int)> floor = Cells("Ground");
         Vector2 start = map.ConvertFromGameCoords(Game.Player.transform.position);
-        foreach ((int r, int c) in new[] { floor.Max(), floor.Min() })
+        int reached = 0, stuck = 0;
+        foreach ((int r, int c) in floor.Where((cell, i) => i % 10 == 0))
         {
             List<Vector2> path = map.FindPath(start, new Vector2(r, c)).Cast<Vector2>().ToList();
             Assert.Equal(start, path[0]);
@@ -105,10 +108,16 @@ public class LevelTests
                 Assert.Contains(((int)path[i].x, (int)path[i].y), floor);
             }
             Vector2 last = path[^1];
-            bool deadEnd = new[] { new Vector2(1, 0), new Vector2(-1, 0), new Vector2(0, 1), new Vector2(0, -1) }
-                .All(d => !floor.Contains(((int)(last + d).x, (int)(last + d).y)) || path.Contains(last + d));
-            Assert.True(last.Equals(new Vector2(r, c)) || deadEnd);
+            if (last.Equals(new Vector2(r, c)))
+            {
+                reached++;
+                continue;
+            }
+            stuck++;
+            Assert.All(new[] { new Vector2(1, 0), new Vector2(-1, 0), new Vector2(0, 1), new Vector2(0, -1) },
+                d => Assert.True(!floor.Contains(((int)(last + d).x, (int)(last + d).y)) || path.Contains(last + d)));
         }
+        Assert.True(reached > 0 && stuck > 0);
     }
 
     [Fact]

@@ -74,15 +74,23 @@ public class PlayerTests
     }
 
     [Fact]
-    public void EPicksUpGunLyingFreeInReachOnly()
+    public void EWithNoFreeGunInReachKeepsPlayersGun()
+    {
+        GameScene.Build(7);
+        Character player = Game.Player;
+        Gun own = player.GetGun();
+        Game.Enemies[0].transform.position = player.transform.position;
+        GameScene.Play("1 0 0 800 250 E");
+        Assert.Same(own, player.GetGun());
+    }
+
+    [Fact]
+    public void EPicksUpGunLyingFreeInReach()
     {
         GameScene.Build(7);
         Character player = Game.Player;
         Gun own = player.GetGun();
         Gun spare = Object.FindObjectsOfType<Gun>().Single(g => g != own && g.transform.parent == null);
-        GameScene.Play("1 0 0 800 250 E");
-        Assert.Same(own, player.GetGun());
-
         GameScene.Play("10 1 0 800 250");
         GameScene.Play("1 0 0 800 250 E");
         Assert.Same(spare, player.GetGun());

@@ -7,7 +7,7 @@ namespace UnityEngine
     public class Camera : Component
     {
         public float orthographicSize = 5;
-        public bool orthographic = true;
+        public bool orthographic;
         float? aspectSet;
 
         // Width over height of the screen, unless set.
