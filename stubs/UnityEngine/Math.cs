@@ -124,6 +124,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; internal set; }
-        public static float deltaTime { get; internal set; } = .02f;
+        public static float deltaTime { get; } = .02f;
     }
 }
