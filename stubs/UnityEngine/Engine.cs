@@ -28,8 +28,7 @@ namespace UnityEngine
         // Takes the object and its children out of the scene, so that they serve as a prefab.
         public static T Prefab<T>(T obj) where T : Object
         {
-            GameObject prefab = obj as GameObject ?? ((Component)(Object)obj).gameObject;
-            foreach (GameObject part in prefab.Hierarchy())
+            foreach (GameObject part in obj.owner.Hierarchy())
             {
                 objects.Remove(part);
             }
@@ -51,10 +50,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             foreach (GameObject obj in objects.ToList())
             {
-                if (!obj.destroyed)
-                {
-                    obj.Send("Update");
-                }
+                obj.Send("Update");
             }
             Physics2D.Step();
             foreach (GameObject obj in toDestroy.SelectMany(o => o.Hierarchy()).ToList())

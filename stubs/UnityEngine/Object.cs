@@ -14,16 +14,17 @@ namespace UnityEngine
         // A destroyed object, or none, is false.
         public static implicit operator bool(Object o)
         {
-            return (object)o != null && !o.Destroyed;
+            return (object)o != null && !o.owner.destroyed;
         }
 
-        internal virtual bool Destroyed => destroyed;
+        // The game object itself, or the one that a component is on.
+        internal GameObject owner => this as GameObject ?? ((Component)this).gameObject;
 
         // Copies the object with its children, its components and their public fields into the
         // scene, and sends Awake to the copy's scripts at once.
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            GameObject source = original.owner;
             GameObject copy = Copy(source, null);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
@@ -165,8 +166,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
 
         public Transform transform => gameObject.transform;
-
-        internal override bool Destroyed => gameObject.destroyed;
 
         public bool CompareTag(string tag)
         {
