@@ -91,7 +91,7 @@ public static class GameScene
         Enemy script = enemy.AddComponent<Enemy>();
         script._hp = hp;
         script.touchDamage = 20;
-        script.force = 20;
+        script.force = 300;
         script.pointValue = points;
         script.gun = Engine.Prefab(MakeGun(false));
 

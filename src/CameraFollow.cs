@@ -29,7 +29,7 @@ public class CameraFollow : MonoBehaviour
         Vector2 map_end = map_manager.ConvertToGameCoords(new Vector2(map_manager.grid_length + .5f, map_manager.grid_width + .5f));
         // A z of -10 keeps the camera in front of sprites on the z = 0 plane.
         Vector3 camera_position = new Vector3(player_position.x, player_position.y, -10);
-        Vector2 midpoint = (map_end - map_start)/2;
+        Vector2 midpoint = (map_end + map_start)/2;
 
         // Each axis is clamped against only one edge, chosen by which side of midpoint the player
         // is on.

@@ -108,6 +108,7 @@ public class Enemy : MonoBehaviour
             if (Random.value < ammoDropRate) {                  // Decide to drop some ammo upon death
                 Instantiate(ammobox, transform.position, transform.rotation);
             }
+            Destroy(target);
             Destroy(gameObject);
         }
     }
@@ -159,6 +160,7 @@ public class Enemy : MonoBehaviour
                 GetComponent<Rigidbody2D>().AddForce(circleVector * force);                                                     //Circle around the player
                 // The pull toward the player is one eighth of the circling force.
                 GetComponent<Rigidbody2D>().AddForce((player.GetComponent<Rigidbody2D>().transform.position - transform.position).normalized * force  * .125f);                    // Move towards the player
+                lastMoved = Time.time;
             }
             else
             {

@@ -338,12 +338,10 @@ public class MapManager : MonoBehaviour
         ArrayList trimmedDoors = (ArrayList)possibleDoors.Clone();
         foreach (Vector2 door in possibleDoors)
         {
-            // Drops a candidate that already borders exactly one pathway cell, unless it has
-            // exactly one room neighbour and no corridor neighbour.
-            if (FindAdjacentNumbersCount(door, tileMap, 1, false) != 1 || FindAdjacentNumbersCount(door, tileMap, 2, false) != 0)
+            // Keeps only a candidate that joins the pathway to a room or corridor not yet joined.
+            if (FindAdjacentNumbersCount(door, tileMap, 1, false) + FindAdjacentNumbersCount(door, tileMap, 2, false) == 0 || FindAdjacentNumbersCount(door, tileMap, 4, false) == 0)
             {
-                if (FindAdjacentNumbersCount(door, tileMap, 4, false) == 1)
-                    trimmedDoors.Remove(door);
+                trimmedDoors.Remove(door);
             }
         }
 
@@ -355,7 +353,6 @@ public class MapManager : MonoBehaviour
         {
             return;
         }
-        // The chosen door need not touch the pathway yet; IsValidMap rejects a map left in pieces.
         int pos = Random.Range(0, possibleDoors.Count);
         tileMap[(int)((Vector2)possibleDoors[pos]).x, (int)((Vector2)possibleDoors[pos]).y] = 4;
         SpreadColor((Vector2)possibleDoors[pos], tileMap);
@@ -602,8 +599,9 @@ public class MapManager : MonoBehaviour
 
     public Vector2 ConvertFromGameCoords(Vector2 location)
     {
-        // Truncates toward zero: with distance 2, (5.9, 3.1) gives cell (2, 1).
-        return new Vector2((int)(location.x / distance), (int)(location.y / distance));
+        // Rounds to the nearest cell, as tiles are centred on it: with distance 2, (5.9, 3.1) gives
+        // cell (3, 2).
+        return new Vector2(Mathf.Round(location.x / distance), Mathf.Round(location.y / distance));
     }
 
     public ArrayList FindPath(Vector2 start, Vector2 end)
@@ -645,7 +643,7 @@ public class MapManager : MonoBehaviour
 
     public Vector2 ConvertToGameCoords(Vector2 location)
     {
-        // Inverse of ConvertFromGameCoords, without truncation: cell (2, 1) at distance 2 gives
+        // Inverse of ConvertFromGameCoords, without rounding: cell (2, 1) at distance 2 gives
         // (4, 2).
         return location * distance;
     }

@@ -12,20 +12,23 @@ public class EnemyTests
         Enemy enemy = Game.Enemies[0];
         GameScene.Play("5 0 0 800 250");
         Vector3 from = enemy.transform.position;
-        player.transform.position = from + new Vector3(0, .8f, 0);
+        player.transform.position = from + new Vector3(0, 2, 0);
         GameScene.Play("1 1 0 800 250");
         // The bullet, at its speed along the enemy's facing, meets the player running at 5 along x.
-        Vector2 toPlayer = new Vector2(0, .8f), closing = new Vector2(5, 0) - (Vector2)enemy.transform.up * enemy.gun._bulletSpeed;
+        Vector2 toPlayer = new Vector2(0, 2), closing = new Vector2(5, 0) - (Vector2)enemy.transform.up * enemy.gun._bulletSpeed;
         float meet = -Vector2.Dot(toPlayer, closing) / Vector2.Dot(closing, closing);
         Assert.True((toPlayer + closing * meet).magnitude < .01f);
         Assert.Contains(Object.FindObjectsOfType<Bullet>(), b => b.hitsPlayer);
 
         float fastest = 0;
+        Vector2 moved = enemy.GetComponent<Rigidbody2D>().velocity;
         for (int frame = 0; frame < 100; frame++)
         {
             player.transform.position = enemy.transform.position + new Vector3(0, .8f, 0);
             GameScene.Play("1 0 0 800 250");
             fastest = System.Math.Max(fastest, enemy.GetComponent<Rigidbody2D>().velocity.magnitude);
+            // The next move waits moveDelay, longer than these 100 frames.
+            Assert.True((enemy.GetComponent<Rigidbody2D>().velocity - moved).magnitude < .01f);
         }
         Assert.InRange(fastest, enemy.maxSpeed - .01f, enemy.maxSpeed + .001f);
         Assert.False(enemy.GetComponent<AIPath>().canMove);
@@ -44,6 +47,7 @@ public class EnemyTests
         GameScene.Play("1 0 0 800 250");
         player.transform.position = start;
         GameScene.Play("1 0 0 800 250");
+        GameScene.Play((enemy.moveDelay / Time.deltaTime) + " 0 0 800 250");
         Vector3 elsewhere = start + new Vector3(1, 0, 0);
         player.transform.position = elsewhere;
         GameScene.Play("1 0 0 800 250");

@@ -78,7 +78,7 @@ public class LevelTests
         Vector3 from = enemy.transform.position;
         Bounds[] walls = Object.FindObjectsOfType<BoxCollider2D>().Where(c => c.CompareTag("Wall")).Select(c => c.bounds).ToArray();
         int frames = 0;
-        while (Game.WallBetween(enemy.transform.position, start) && frames++ < 3000)
+        while (Game.WallBetween(enemy.transform.position, start) && frames++ < 4000)
         {
             Game.Frames(1);
             Assert.DoesNotContain(walls, w => w.Contains(enemy.transform.position));
@@ -92,7 +92,7 @@ public class LevelTests
     {
         GameScene.Build(7);
         MapManager map = Game.Map;
-        Assert.Equal(new Vector2(2, 1), map.ConvertFromGameCoords(new Vector2(5.9f, 3.1f)));
+        Assert.Equal(new Vector2(3, 2), map.ConvertFromGameCoords(new Vector2(5.9f, 3.1f)));
         Assert.Equal(new Vector2(4, 2), map.ConvertToGameCoords(new Vector2(2, 1)));
 
         HashSet<(int, int)> floor = Cells("Ground");

@@ -100,6 +100,7 @@ namespace UnityEngine
         public static float Asin(float f) => (float)System.Math.Asin(f);
         public static float Sin(float f) => (float)System.Math.Sin(f);
         public static float Cos(float f) => (float)System.Math.Cos(f);
+        public static float Round(float f) => (float)System.Math.Round(f);
         internal static float Atan2(float y, float x) => (float)System.Math.Atan2(y, x);
         // 1 for 0, as Unity's.
         public static float Sign(float f) => f >= 0 ? 1 : -1;
