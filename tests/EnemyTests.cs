@@ -20,17 +20,15 @@ public class EnemyTests
         Assert.True((toPlayer + closing * meet).magnitude < .01f);
         Assert.Contains(Object.FindObjectsOfType<Bullet>(), b => b.hitsPlayer);
 
-        float fastest = 0;
         Vector2 moved = enemy.GetComponent<Rigidbody2D>().velocity;
+        Assert.InRange(moved.magnitude, enemy.maxSpeed - .01f, enemy.maxSpeed + .001f);
         for (int frame = 0; frame < 100; frame++)
         {
             player.transform.position = enemy.transform.position + new Vector3(0, .8f, 0);
             GameScene.Play("1 0 0 800 250");
-            fastest = System.Math.Max(fastest, enemy.GetComponent<Rigidbody2D>().velocity.magnitude);
             // The next move waits moveDelay, longer than these 100 frames.
             Assert.True((enemy.GetComponent<Rigidbody2D>().velocity - moved).magnitude < .01f);
         }
-        Assert.InRange(fastest, enemy.maxSpeed - .01f, enemy.maxSpeed + .001f);
         Assert.False(enemy.GetComponent<AIPath>().canMove);
     }
 
