@@ -49,31 +49,31 @@ public class Enemy : MonoBehaviour
     {
         // Casts a ray at the player to determine whether or not the enemy can see the player.
         GameObject player = GameObject.FindGameObjectWithTag("Player");
-        Vector2 target = player.transform.position;
-        Vector2 directionToPlayer = (target - (Vector2)transform.position).normalized;
-        if (Vector2.Distance(transform.position, target) <= largestSightRange) {
+        Vector2 playerPosition = player.transform.position;
+        Vector2 directionToPlayer = (playerPosition - (Vector2)transform.position).normalized;
+        if (Vector2.Distance(transform.position, playerPosition) <= largestSightRange) {
             // Mask 512 is layer 9 alone: only colliders on that layer block sight.
-            if (Physics2D.Raycast(transform.position, directionToPlayer, Vector2.Distance(target, transform.position), 512).collider == null) {
+            if (Physics2D.Raycast(transform.position, directionToPlayer, Vector2.Distance(playerPosition, transform.position), 512).collider == null) {
                 canSeePlayer = true;                    // If we do so, we should fire the gun and remember its last location.
-                Vector2 enemyVelocity = player.GetComponent<Rigidbody2D>().velocity; 
+                Vector2 playerVelocity = player.GetComponent<Rigidbody2D>().velocity; 
                 // alpha is the angle at the player between the direction back to this enemy and
                 // the player's velocity.
-                float alpha = Mathf.Acos(Vector2.Dot(-directionToPlayer.normalized, enemyVelocity.normalized));
+                float alpha = Mathf.Acos(Vector2.Dot(-directionToPlayer.normalized, playerVelocity.normalized));
                 // Law of sines: beta is the angle at this enemy. If the player's speed times
                 // sin(alpha) exceeds the bullet speed, Asin returns NaN.
-                float beta = Mathf.Asin(enemyVelocity.magnitude * Mathf.Sin(alpha)/ gun._bulletSpeed);
+                float beta = Mathf.Asin(playerVelocity.magnitude * Mathf.Sin(alpha)/ gun._bulletSpeed);
                 float gamma = Mathf.PI - alpha - beta;
                 // Bullet travel distance, d·sin(alpha)/sin(gamma), divided by bullet speed, so
                 // this is the time to intercept; a still player at 10 units with bullet speed 20
                 // gives 0.5.
-                float hypotenuse = Vector2.Distance(target, transform.position) * Mathf.Sin(alpha)/ (gun._bulletSpeed * Mathf.Sin(gamma)); 
+                float interceptTime = Vector2.Distance(playerPosition, transform.position) * Mathf.Sin(alpha)/ (gun._bulletSpeed * Mathf.Sin(gamma)); 
                 // If a layer-9 collider lies on the player's path within that time, the enemy aims
                 // at the hit point instead.
-                RaycastHit2D projectileHit = Physics2D.Raycast(target, enemyVelocity.normalized, enemyVelocity.magnitude * hypotenuse, 512);
+                RaycastHit2D projectileHit = Physics2D.Raycast(playerPosition, playerVelocity.normalized, playerVelocity.magnitude * interceptTime, 512);
                 float intersectX = 0, intersectY = 0;
                 if (projectileHit.collider == null) {
-                    intersectX = target.x + hypotenuse * enemyVelocity.x;
-                    intersectY = target.y + hypotenuse * enemyVelocity.y;
+                    intersectX = playerPosition.x + interceptTime * playerVelocity.x;
+                    intersectY = playerPosition.y + interceptTime * playerVelocity.y;
                 }
                 else {
                     intersectX = projectileHit.point.x;
