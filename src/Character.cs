@@ -39,9 +39,7 @@ public class Character : MonoBehaviour
 
         // The conversion to Vector2 drops z, so aiming happens in the x-y plane.
         Vector2 cursorPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        Vector2 up = new Vector2();
-        
-        up = (cursorPos - new Vector2(transform.position.x, transform.position.y)).normalized;
+        Vector2 up = (cursorPos - new Vector2(transform.position.x, transform.position.y)).normalized;
         transform.up = up;
         // Puts the gun half the box's height out along the facing direction, at the player's front
         // edge.
@@ -63,8 +61,7 @@ public class Character : MonoBehaviour
 
     private void Move(float hor, float ver)
     {
-        Vector2 temp = new Vector2(hor * _moveSpeed, ver * _moveSpeed);                     //Get direction of move
-        _rb.velocity = temp;                                                                // Update the player's velocity with the new direction
+        _rb.velocity = new Vector2(hor * _moveSpeed, ver * _moveSpeed);                    // Update the player's velocity with the new direction
     }
 
     private void PickUpGun()

@@ -135,7 +135,6 @@ public class Enemy : MonoBehaviour
     public void Move()
     {
         GameObject player = GameObject.FindGameObjectWithTag("Player");
-        AIPath ai = GetComponent<AIPath>();
         if (lastMoved + moveDelay <= Time.time)
         {
             if (canSeePlayer)
@@ -155,8 +154,7 @@ public class Enemy : MonoBehaviour
                     angleToPlayer = angle - coords;                                   // This results in the enemy being more likely to circle 45 degrees off the player than 10 degrees off
                                                                                       // Resulting in more accurate behavior
                 }
-                Vector2 unnormalized = new Vector2(Mathf.Cos (angleToPlayer), Mathf.Sin(angleToPlayer));
-                Vector2 circleVector = unnormalized.normalized;
+                Vector2 circleVector = new Vector2(Mathf.Cos (angleToPlayer), Mathf.Sin(angleToPlayer)).normalized;
                 GetComponent<Rigidbody2D>().AddForce(circleVector * force);                                                     //Circle around the player
                 // The pull toward the player is one eighth of the circling force.
                 GetComponent<Rigidbody2D>().AddForce((player.GetComponent<Rigidbody2D>().transform.position - transform.position).normalized * force  * .125f);                    // Move towards the player

@@ -75,7 +75,6 @@ public class MapManager : MonoBehaviour
         // Cell codes: 0 empty, 1 room, 2 corridor, 3 door candidate, 4 connected pathway.
         int[,] testArray = new int[grid_length, grid_width];
         ArrayList rooms = new ArrayList();
-        int i = 0;
 
         /* populate grid with rooms */
         for (int c = 0; c < numAttempts; c++)
@@ -124,7 +123,6 @@ public class MapManager : MonoBehaviour
             {
                 /* add room */
                 testArray = backupTestArray;
-                i++;
                 Vector2[] arr = new Vector2[2];
                 arr[0] = new Vector2(row_start, col_start);
                 // Stored as {(row, col) start, (length, width) size}; FindDoors and TrimRooms rely
@@ -583,13 +581,13 @@ public class MapManager : MonoBehaviour
                 {
                     newTile = Instantiate(wallTile,
                         new Vector3(distance * row, distance * col, 0),
-                                  Quaternion.Euler(new Vector3 (0, 0, 0))) as GameObject;
+                                  Quaternion.Euler(new Vector3 (0, 0, 0)));
                 }
                 else if (tileMap[row, col] == 4)
                 {
                     newTile = Instantiate(floorTile,
                         new Vector3(distance * row, distance * col, 0),
-                                   Quaternion.Euler(new Vector3 (0, 0, 0))) as GameObject;
+                                   Quaternion.Euler(new Vector3 (0, 0, 0)));
                 }
                 newTile.transform.parent = transform;
                 
