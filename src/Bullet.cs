@@ -13,7 +13,7 @@ public class Bullet : MonoBehaviour {
     /// This only decides whether a Player-tagged collider takes damage; both flags may be set at
     /// once.
     /// </summary>
-    public bool hitsPlayer = true;              //Whether or not the bullet is the player's bullet.
+    public bool hitsPlayer = true;              //Whether or not the bullet hits the player.
 
     /**
      * The function that triggers when the bullet collides with another gameobject.

@@ -175,14 +175,14 @@ public class MapManager : MonoBehaviour
         }
 
         /* creates a random pathway of doors to travel through the map */
-        ArrayList rooms1 = TrimRooms(testArray, rooms);
+        ArrayList unconnectedRooms = TrimRooms(testArray, rooms);
         // TrimRooms drops rooms whose start cell is already 4; the outer loop repeats until every
         // room is reached.
         bool first = true;
 
-        while (rooms1.Count > 0)
+        while (unconnectedRooms.Count > 0)
         {
-            Vector2[] room = (Vector2[])rooms1[Random.Range(0, rooms1.Count)];
+            Vector2[] room = (Vector2[])unconnectedRooms[Random.Range(0, unconnectedRooms.Count)];
             // The player goes to the first room's centre: a room at (10, 20) sized (6, 8) gives
             // (13, 24) * distance.
             if (first)
@@ -206,7 +206,7 @@ public class MapManager : MonoBehaviour
                     break;
             }
             // If the cap was hit, the rooms still unconnected are retried from a new start room.
-            rooms1 = TrimRooms(testArray, rooms);
+            unconnectedRooms = TrimRooms(testArray, rooms);
         }
 
         /* clears excess walls and unused door spots */
@@ -581,13 +581,13 @@ public class MapManager : MonoBehaviour
                 {
                     newTile = Instantiate(wallTile,
                         new Vector3(distance * row, distance * col, 0),
-                                  Quaternion.Euler(new Vector3 (0, 0, 0)));
+                                  Quaternion.Euler(Vector3.zero));
                 }
                 else if (tileMap[row, col] == 4)
                 {
                     newTile = Instantiate(floorTile,
                         new Vector3(distance * row, distance * col, 0),
-                                   Quaternion.Euler(new Vector3 (0, 0, 0)));
+                                   Quaternion.Euler(Vector3.zero));
                 }
                 newTile.transform.parent = transform;
                 

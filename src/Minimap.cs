@@ -29,8 +29,8 @@ public class Minimap : MonoBehaviour {
 	            _minimap = cam;
 	        }
         }
-        Camera[] cams2 = gameObject.GetComponentsInChildren<Camera>();
-        foreach (Camera cam in cams2)
+        Camera[] childCams = gameObject.GetComponentsInChildren<Camera>();
+        foreach (Camera cam in childCams)
         {
             if (cam.CompareTag("sq"))
             {
